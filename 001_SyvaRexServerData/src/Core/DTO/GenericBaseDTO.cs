@@ -1,0 +1,20 @@
+using System;
+using SyvaRex.NET.Common.Attributes;
+using SyvaRex.Server.Data.Core.Interfaces.DTO;
+
+namespace SyvaRex.Server.Data.Core.DTO
+{
+	/// <summary>
+	/// Base for transfer objects: only an untyped Id, with no equality based on it.
+	/// </summary>
+	[Serializable]
+	public class GenericBaseDTO : IGenericBaseDTO
+	{
+		private object _Id;
+
+		public virtual object Id {
+			get { return _Id; }
+			set { _Id = value; }
+		}
+	}
+}

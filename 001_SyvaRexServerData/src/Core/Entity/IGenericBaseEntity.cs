@@ -1,0 +1,10 @@
+namespace SyvaRex.Server.Data.Core.Entity
+{
+	public interface IGenericBaseEntity
+	{
+		/// <summary>
+		/// SystemObjectsHelper classifies a type as an entity by this interface.
+		/// </summary>
+		object Id { get; set;}
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using SyvaRex.NET.Common.Core.Localization;
+using SyvaRex.NET.Common.Attributes;
+
+namespace SyvaRex.Server.Data.Security.Enum
+{
+    /// <summary>
+    /// Numeric values of these enums are stored as ints elsewhere, so existing members must keep
+    /// their order.
+    /// </summary>
+    public class SecurityEnums
+    {
+        public enum AuthenticationTypes
+        {
+            Application = 0,
+            Windows
+        }
+
+        public enum SystemOperations
+        {
+            Read,
+            Write,
+            Create,
+            Delete,
+            Execute,
+            VisibleInMenu,
+            EnabledInMenu,
+            VisibleInNavigation,
+            EnabledInNavigation
+        }
+
+        public enum SystemObjectTypes
+        {
+            IGenericBaseEntity,
+            IExecutableObject,
+            IAction,
+            IWebAction,
+            /// <summary>
+            /// 99 is kept apart from the values numbered in sequence above it.
+            /// </summary>
+            Unknown = 99
+        }
+
+        public enum SystemLockTypes
+        {
+            None,
+            Optimistic,
+            Pessimistic
+        }
+    }
+}
