@@ -1,6 +1,5 @@
 using System;
 using SyvaRex.NET.Common.Attributes;
-using SyvaRex.Server.Data.Core.Interfaces.DTO;
 
 namespace SyvaRex.Server.Data.Core.DTO
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using SyvaRex.Server.Data.Core.Entity;
 using SyvaRex.Server.Data.Core.SearchFilter;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace SyvaRex.Server.Data.Core.Dao
 {
@@ -53,7 +53,7 @@ namespace SyvaRex.Server.Data.Core.Dao
 		///<summary>
 		/// returns a IList of IGenericBaseEntity defined by "persistentClass" parameter
 		///</summary>
-		IList LoadEntityListWithCriteria(Type persistentClass, SimpleExpression criteria);
+		IList LoadEntityListWithCriteria(Type persistentClass, ICriterion criteria);
 
 		///<summary>
 		/// returns a IList of IGenericBaseEntity defined by "persistentClass" parameter

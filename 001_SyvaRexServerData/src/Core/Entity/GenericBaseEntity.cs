@@ -1,5 +1,4 @@
 using System;using log4net;
-using SyvaRex.Server.Data.Core.Interfaces.Entity;
 
 namespace SyvaRex.Server.Data.Core.Entity {
 	/// <summary>

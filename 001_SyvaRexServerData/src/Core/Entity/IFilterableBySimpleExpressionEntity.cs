@@ -1,4 +1,4 @@
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace SyvaRex.Server.Data.Core.Entity
 {

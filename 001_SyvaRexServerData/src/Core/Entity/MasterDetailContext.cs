@@ -1,7 +1,6 @@
 using System.Collections;
 using SyvaRex.NET.Common.Core.Collections;
 using SyvaRex.Server.Data.Core.Entity;
-using SyvaRex.Server.Data.Core.Interfaces.Entity;
 
 namespace SyvaRex.Server.Data.Core.Entity {
 	/// <summary>

@@ -29,6 +29,17 @@ namespace SyvaRex.Server.Data.Security.Enum
             EnabledInNavigation
         }
 
+        /// <summary>
+        /// Operation codes of the permission checks, as ints.
+        /// </summary>
+        public class OperationTypes
+        {
+            public const int READ = 0;
+            public const int WRITE = 1;
+            public const int CREATE = 2;
+            public const int DELETE = 3;
+        }
+
         public enum SystemObjectTypes
         {
             IGenericBaseEntity,

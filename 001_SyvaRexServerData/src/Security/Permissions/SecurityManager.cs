@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using log4net;
 using SyvaRex.NET.Common.Core.Reflection;
-using SyvaRex.Server.Core.Factory;
 using SyvaRex.Server.Data.Core.DTO;
 using SyvaRex.Server.Data.Security.Entity;
 using SyvaRex.Server.Data.Security.Enum;

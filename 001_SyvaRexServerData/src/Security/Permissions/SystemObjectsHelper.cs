@@ -11,6 +11,13 @@ namespace SyvaRex.Server.Data.Security.Permissions
 	/// </summary>
 	public class SystemObjectsHelper
 	{
+		public const int SYSTEM_OBJECT_TYPE_ENTITY = (int)SecurityEnums.SystemObjectTypes.IGenericBaseEntity;
+		public const int SYSTEM_OBJECT_TYPE_EXECUTABLE_OBJECT = (int)SecurityEnums.SystemObjectTypes.IExecutableObject;
+		/// <summary>
+		/// Filter value that no system object type has, so a listing by it keeps every type.
+		/// </summary>
+		public const int SYSTEM_OBJECT_TYPE_ALL = -1;
+
 		/// <summary>
 		/// Return the SystemObjectType based on the type parameter
 		/// </summary>

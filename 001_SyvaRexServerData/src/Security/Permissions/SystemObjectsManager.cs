@@ -8,10 +8,9 @@ using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.NET.Common.Core.ValueObjects;
 using SyvaRex.Server.Data.Core.Entity;
 using SyvaRex.Server.Data.Core.Utils;
-using SyvaRex.Server.Data.Security.DAO;
 using SyvaRex.Server.Data.Security.Entity;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace SyvaRex.Server.Data.Security.Permissions
 {

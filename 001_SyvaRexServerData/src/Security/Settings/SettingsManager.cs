@@ -8,10 +8,9 @@ using SyvaRex.NET.Common.Core.Collections;
 using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.Server.Data.Core.Settings;
 using SyvaRex.Server.Data.Core.Utils;
-using SyvaRex.Server.Data.DaoInterfaces;
 using SyvaRex.Server.Data.Security.Entity;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 
 namespace SyvaRex.Server.Data.Security.Settings {
 

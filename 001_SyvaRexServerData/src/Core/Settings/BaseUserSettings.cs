@@ -1,0 +1,9 @@
+using System;
+
+namespace SyvaRex.Server.Data.Core.Settings
+{
+    [Serializable]
+    public class BaseUserSettings : IBaseUserSettings
+    {
+    }
+}

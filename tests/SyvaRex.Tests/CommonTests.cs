@@ -1,0 +1,107 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using NewsWeb.Server.Data.News.Entity;
+using SyvaRex.NET.Common.Core.Collections;
+using SyvaRex.NET.Common.Core.Reflection;
+using SyvaRex.NET.Common.Core.ValueObjects;
+using SyvaRex.Server.Data.Core.Components;
+using SyvaRex.Server.Data.Core.Settings;
+using SyvaRex.Server.Data.Core.Utils;
+using SyvaRex.Server.Data.Core.Validation;
+using SyvaRex.Server.Data.Security.Entity;
+using SyvaRex.Server.Data.Settings;
+using Xunit;
+
+namespace SyvaRex.Tests
+{
+    public class CommonTests
+    {
+        [Fact]
+        public void DictionaryMapGivesDefaultForMissingKeyAlsoThroughIDictionary()
+        {
+            DictionaryMap<string, string> map = new DictionaryMap<string, string>();
+            map.Add("a", "1");
+            map.Put("a", "2");
+            Assert.Equal("2", map["a"]);
+            Assert.Null(((IDictionary<string, string>)map)["missing"]);
+            Assert.Throws<ArgumentException>(() => map.Add("a", "3"));
+        }
+
+        [Fact]
+        public void ClassPlusAssemblyNameResolvesBack()
+        {
+            ReflectionManager manager = ReflectionManager.GetInstance();
+            string name = manager.CreateClassPlusAssemblyName(typeof(NewsItemsEntity));
+            Assert.Equal("NewsWeb.Server.Data.News.Entity.NewsItemsEntity, NewsWeb.Server.Data.News", name);
+            Assert.Equal(typeof(NewsItemsEntity), manager.ClassForName(name));
+            Assert.Null(manager.TypeFromAssembly("Gone.Type, Gone.Assembly"));
+        }
+
+        [Fact]
+        public void PropertyNamesAndDefaultValuesGiveEachSettingsGroup()
+        {
+            DictionaryMap<Type, DictionaryMap<string, string>> map = ReflectionManager.GetInstance().GetPropertyNamesAndDefaultValuesList(
+                typeof(ApplicationSettings), new DictionaryMap<Type, DictionaryMap<string, string>>(), typeof(IBaseApplicationSettings));
+            Assert.Equal(4, map.Count);
+            Assert.Equal("False", map[typeof(ApplicationSettings)]["DisableGenericEntityFormLayoutChanges"]);
+            Assert.Equal("60", map[typeof(Security)]["LockTimeoutMinutes"]);
+            Assert.Equal("True", map[typeof(Security)]["CheckPermissions"]);
+            Assert.Equal("500", map[typeof(SearchFilterSettings)]["PanelWidth"]);
+            Assert.Equal("True", map[typeof(GenericTableFormSettings)]["ShowIconsOnTabs"]);
+        }
+
+        [Fact]
+        public void ValidatorReportsRequiredAndFieldLength()
+        {
+            NewsCategoriesEntity category = new NewsCategoriesEntity();
+            category.Code = "ABCDEFGHIJK";
+            var notification = Validator.ValidateObject(category);
+            Assert.True(notification.HasMessages);
+            Assert.Equal(2, notification.Messages.Count);
+            Assert.Contains(notification.Messages, m => m.StartsWith("Name"));
+            Assert.Contains(notification.Messages, m => m.StartsWith("Code"));
+
+            category.Code = "ABCDEFGHIJ";
+            category.Name = "News";
+            Assert.False(Validator.ValidateObject(category).HasMessages);
+        }
+
+        [Fact]
+        public void DateIntervalUtilsStepsMonthPeriods()
+        {
+            DateInterval february = new DateInterval(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29, 23, 59, 59, 999));
+            DateInterval march = DateIntervalUtils.FindNextInterval(february);
+            Assert.Equal(new DateTime(2024, 3, 1), march.FromDate);
+            Assert.Equal(new DateTime(2024, 3, 31, 23, 59, 59, 999), march.ToDate);
+
+            DateInterval january = DateIntervalUtils.FindPreviousInterval(new DateInterval(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29, 23, 59, 59, 999)));
+            Assert.Equal(new DateTime(2024, 1, 1), january.FromDate);
+            Assert.Equal(new DateTime(2024, 1, 31, 23, 59, 59, 999), january.ToDate);
+        }
+
+        [Fact]
+        public void HashtableUtilsCutsNameKeyAtSemicolon()
+        {
+            SystemObjectsEntity systemObject = new SystemObjectsEntity();
+            systemObject.Name = "A.Foo, Asm;Parent";
+            systemObject.SystemObjectType = 1;
+            DictionaryMap<Pair<string, int>, object> map = HashtableUtils.GetHashtable(new ArrayList { systemObject }, "Name", "SystemObjectType");
+            Assert.Same(systemObject, map[new Pair<string, int>("A.Foo, Asm", 1)]);
+        }
+
+        [Fact]
+        public void StringUtilsTruncatesAtWordBoundary()
+        {
+            Assert.Equal("hello...", StringUtils.Truncate("hello world", 8));
+            Assert.Equal("hello", StringUtils.Truncate("hello", 8));
+        }
+
+        [Fact]
+        public void SettingsGroupToStringGivesLocalizedTitle()
+        {
+            Assert.Equal("Security", new Security().ToString());
+            Assert.Equal("Search filters", new SearchFilterSettings().ToString());
+        }
+    }
+}
