@@ -1,5 +1,6 @@
 using System;
 using log4net;
+using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.Server.Data.Core.Entity;
 using SyvaRex.Server.Data.Security.Entity;
 using SyvaRex.Server.Data.Security.Enum;
@@ -166,12 +167,12 @@ namespace SyvaRex.Server.Data.Security.Permissions
         }
         
         /// <summary>
-        /// The object name is the type's namespace plus its type name. It must match the name used
-        /// when the lock was taken.
+        /// The object name is the type's class plus assembly name, the name under which the lock
+        /// was taken.
         /// </summary>
         public void ReleaseLocks(IGenericBaseEntity systemObject, bool otherUsers)
         {
-            String systemObjectName = systemObject.GetType().Namespace + "." + systemObject.GetType().Name;
+            String systemObjectName = ReflectionManager.GetInstance().CreateClassPlusAssemblyName(systemObject.GetType());
             object idObjectInstance = systemObject.Id;
             ReleaseLocks(systemObjectName, idObjectInstance, otherUsers);
         }
