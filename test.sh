@@ -4,4 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 db/prepare-database.sh syvarex_test
-dotnet test SyvaRex.slnx
+log="$(mktemp)"
+trap 'rm -f "$log"' EXIT
+dotnet test SyvaRex.slnx | tee "$log"
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/tests: \2 passed, \1 failed/p' "$log"
