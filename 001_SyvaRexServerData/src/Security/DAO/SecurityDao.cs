@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using NHibernate;
 using NHibernate.Criterion;
 using SyvaRex.NET.Common.Core.Collections;
@@ -18,6 +19,12 @@ namespace SyvaRex.Server.Data.Security.DAO
 	/// </summary>
 	public class SecurityDao : ISecurityDao
 	{
+		/// <summary>
+		/// The permissions of the roles of the user :idUser; conditions on them follow.
+		/// </summary>
+		private const string UserPermissionsQuery = "select p from SystemPermissionsEntity p, SystemUsersInRolesEntity ur " +
+			"where ur.SystemRole = p.SystemRole and ur.SystemUser.Id = :idUser ";
+
 		private static IRequestContext RequestContext
 		{
 			get { return AXServerFactory.GetInstance().CreateRequestContext(); }
@@ -105,8 +112,7 @@ namespace SyvaRex.Server.Data.Security.DAO
 		/// </summary>
 		public IList GetCurrentUserPermissionsOnObject(string objectName)
 		{
-			return Session.CreateQuery("select p from SystemPermissionsEntity p, SystemUsersInRolesEntity ur " +
-					"where ur.SystemRole = p.SystemRole and ur.SystemUser.Id = :idUser and p.SystemObject.Name = :name")
+			return Session.CreateQuery(UserPermissionsQuery + "and p.SystemObject.Name = :name")
 				.SetParameter("idUser", LoggedUser.Id).SetParameter("name", objectName).List();
 		}
 
@@ -180,25 +186,18 @@ namespace SyvaRex.Server.Data.Security.DAO
 			DictionaryMap<string, ActionPermissionsDTO> result = new DictionaryMap<string, ActionPermissionsDTO>();
 			IList systemObjects = Session.CreateCriteria(typeof(SystemObjectsEntity))
 				.Add(Restrictions.Eq(SystemObjectsEntity.SystemObjectTypeProperty, systemObjectType)).List();
+			List<SystemPermissionsEntity> permissions = new List<SystemPermissionsEntity>(Session.CreateQuery(UserPermissionsQuery + "and p.SystemObject.SystemObjectType = :type")
+				.SetParameter("idUser", loggedUser.Id).SetParameter("type", systemObjectType).List<SystemPermissionsEntity>());
 			foreach (SystemObjectsEntity systemObject in systemObjects)
 			{
-				bool all = loggedUser.IsSuperuser;
+				Func<SecurityEnums.SystemOperations, bool> has = operation => loggedUser.IsSuperuser ||
+					permissions.Exists(p => p.SystemObject.Equals(systemObject) && p.OperationType == (int)operation);
 				result.Add(systemObject.Name, new ActionPermissionsDTO(systemObject.Id, systemObject.Name,
-					all || HasOperation(systemObject, loggedUser, SecurityEnums.SystemOperations.EnabledInMenu),
-					all || HasOperation(systemObject, loggedUser, SecurityEnums.SystemOperations.VisibleInMenu),
-					all || HasOperation(systemObject, loggedUser, SecurityEnums.SystemOperations.EnabledInNavigation),
-					all || HasOperation(systemObject, loggedUser, SecurityEnums.SystemOperations.VisibleInNavigation),
+					has(SecurityEnums.SystemOperations.EnabledInMenu), has(SecurityEnums.SystemOperations.VisibleInMenu),
+					has(SecurityEnums.SystemOperations.EnabledInNavigation), has(SecurityEnums.SystemOperations.VisibleInNavigation),
 					systemObject.Description));
 			}
 			return result;
-		}
-
-		private static bool HasOperation(SystemObjectsEntity systemObject, SystemUsersEntity user, SecurityEnums.SystemOperations operation)
-		{
-			return Session.CreateQuery("select count(p) from SystemPermissionsEntity p, SystemUsersInRolesEntity ur " +
-					"where ur.SystemRole = p.SystemRole and ur.SystemUser.Id = :idUser and p.SystemObject.Id = :idObject and p.OperationType = :operation")
-				.SetParameter("idUser", user.Id).SetParameter("idObject", systemObject.Id).SetParameter("operation", (int)operation)
-				.UniqueResult<long>() > 0;
 		}
 	}
 }

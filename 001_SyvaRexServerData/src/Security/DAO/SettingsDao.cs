@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using NHibernate;
 using NHibernate.Criterion;
 using SyvaRex.NET.Common.Core.Collections;
+using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.Server.Data.Core.Dao;
 using SyvaRex.Server.Data.Core.Settings;
 using SyvaRex.Server.Data.Security.Entity;
@@ -35,8 +35,7 @@ namespace SyvaRex.Server.Data.Security.DAO
 				string key = userSetting.UserSettingGroup.Name.Split(',')[0] + "." + userSetting.Name;
 				settingValues.Put(key, userValue == null ? userSetting.DefaultValue : userValue.SettingValue);
 			}
-			object result = userSettingsType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-				null, Type.EmptyTypes, null).Invoke(null);
+			object result = ReflectionManager.GetInstance().InvokeObjectConstructor(userSettingsType);
 			SettingsManager.SetProperties(settingValues, userSettingsType, result, typeof(IBaseUserSettings));
 			return result;
 		}
