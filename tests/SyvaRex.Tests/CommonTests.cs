@@ -6,11 +6,14 @@ using SyvaRex.NET.Common.Core.Collections;
 using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.NET.Common.Core.ValueObjects;
 using SyvaRex.Server.Data.Core.Components;
+using SyvaRex.Server.Data.Core.DTO;
+using SyvaRex.Server.Data.Core.Entity;
 using SyvaRex.Server.Data.Core.Settings;
 using SyvaRex.Server.Data.Core.Utils;
 using SyvaRex.Server.Data.Core.Validation;
 using SyvaRex.Server.Data.Security.Entity;
 using SyvaRex.Server.Data.Settings;
+using SyvaRex.Server.Data.SystemData.Exceptions;
 using Xunit;
 
 namespace SyvaRex.Tests
@@ -102,6 +105,33 @@ namespace SyvaRex.Tests
         {
             Assert.Equal("Security", new Security().ToString());
             Assert.Equal("Search filters", new SearchFilterSettings().ToString());
+        }
+
+        [Fact]
+        public void HelpersCompareAndGroupByValue()
+        {
+            ArrayList permissions = new ArrayList { new PairIdComponent(1, 2), new PairIdComponent(1, 2), new PairIdComponent(2, 1) };
+            IDictionary groups = HashtableUtils.GetHashtableGroupedListByCompositeKeyTwoIntegers(permissions, "Key1", "Key2");
+            Assert.Equal(2, groups.Count);
+            Assert.Equal(2, ((IList)groups[new PairIdComponent(1, 2)]).Count);
+            Assert.Equal(new QuadIdComponent { Key1 = 1, Key2 = 2, Key3 = 3, Key4 = 4 }, new QuadIdComponent { Key1 = 1, Key2 = 2, Key3 = 3, Key4 = 4 });
+            Assert.NotEqual(new TripleIdComponent { Key1 = 1, Key2 = 2, Key3 = 3 }, new TripleIdComponent { Key1 = 1, Key2 = 2, Key3 = 4 });
+
+            Assert.False(ObjectUtils.IsDifferent((string)null, ""));
+            Assert.True(ObjectUtils.IsDifferent((DateTime?)null, DateTime.Today));
+            Assert.False(ObjectUtils.IsDifferent((decimal?)1.0m, 1.00m));
+            Exception innermost = new InvalidOperationException("cause");
+            Assert.Same(innermost, ExceptionHelper.GetInnermostException(new Exception("outer", new Exception("middle", innermost))));
+
+            BaseTreeDTO node = new BaseTreeDTO(5, "Node");
+            node.EntityType = "C";
+            node.EntityParentType = "P";
+            Assert.Equal("C5", node.TId);
+            Assert.Equal("P0", node.TIdParent);
+            MasterDetailContext<SystemUsersEntity> context = new MasterDetailContext<SystemUsersEntity>(new SystemUsersEntity());
+            context.Put("Roles", new ArrayList { 1 });
+            context.Put("Roles", new ArrayList());
+            Assert.Empty(context.ManyToOneMap["Roles"]);
         }
     }
 }
