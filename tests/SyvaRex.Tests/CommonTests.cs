@@ -81,6 +81,15 @@ namespace SyvaRex.Tests
             DateInterval january = DateIntervalUtils.FindPreviousInterval(new DateInterval(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29, 23, 59, 59, 999)));
             Assert.Equal(new DateTime(2024, 1, 1), january.FromDate);
             Assert.Equal(new DateTime(2024, 1, 31, 23, 59, 59, 999), january.ToDate);
+
+            DateInterval nextDay = DateIntervalUtils.FindNextInterval(new DateInterval(new DateTime(2024, 3, 5), new DateTime(2024, 3, 5, 23, 59, 59, 999)));
+            Assert.Equal(new DateTime(2024, 3, 6, 23, 59, 59, 999), nextDay.ToDate);
+            DateInterval previousDay = DateIntervalUtils.FindPreviousInterval(new DateInterval(new DateTime(2024, 3, 5), new DateTime(2024, 3, 5, 23, 59, 59, 999)));
+            Assert.Equal(new DateTime(2024, 3, 4), previousDay.FromDate);
+
+            DateInterval openEnd = new DateInterval(new DateTime(2024, 3, 5), null);
+            Assert.True(openEnd.CompareTo(new DateInterval(new DateTime(2024, 3, 5), new DateTime(2024, 3, 6))) < 0);
+            Assert.True(new DateInterval(null, new DateTime(2024, 3, 5)).CompareTo(openEnd) < 0);
         }
 
         [Fact]
@@ -120,6 +129,8 @@ namespace SyvaRex.Tests
             Assert.False(ObjectUtils.IsDifferent((string)null, ""));
             Assert.True(ObjectUtils.IsDifferent((DateTime?)null, DateTime.Today));
             Assert.False(ObjectUtils.IsDifferent((decimal?)1.0m, 1.00m));
+            Assert.False(ObjectUtils.IsDifferent((object)new byte[] { 1, 2 }, (object)new byte[] { 1, 2 }));
+            Assert.True(ObjectUtils.IsDifferent(new byte[] { 1, 2 }, new byte[] { 1, 3 }));
             Exception innermost = new InvalidOperationException("cause");
             Assert.Same(innermost, ExceptionHelper.GetInnermostException(new Exception("outer", new Exception("middle", innermost))));
 

@@ -1,16 +1,47 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Linq;
 using NewsWeb.Server.Data.News.Entity;
+using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.Server.Data;
 using SyvaRex.Server.Data.Core.Dao;
+using SyvaRex.Server.Data.Core.Settings;
 using SyvaRex.Server.Data.Security.Entity;
 using SyvaRex.Server.Data.Security.Permissions;
 using SyvaRex.Server.Data.Security.Settings;
+using SyvaRex.Server.Data.Settings;
 using Xunit;
 
 namespace SyvaRex.Tests
 {
+    /// <summary>
+    /// Application and user settings groups whose settings share one name.
+    /// </summary>
+    public class FirstLayoutSettings : BaseApplicationSettings
+    {
+        [DefaultValue(1)]
+        public int Width { get; set; }
+    }
+
+    public class SecondLayoutSettings : BaseApplicationSettings
+    {
+        [DefaultValue(2)]
+        public int Width { get; set; }
+    }
+
+    public class FirstViewSettings : BaseUserSettings
+    {
+        [DefaultValue(1)]
+        public int Width { get; set; }
+    }
+
+    public class SecondViewSettings : BaseUserSettings
+    {
+        [DefaultValue(2)]
+        public int Width { get; set; }
+    }
+
     public class PersistenceTests
     {
         [Fact]
@@ -42,6 +73,18 @@ namespace SyvaRex.Tests
         }
 
         [Fact]
+        public void SettingsSyncKeepsRepeatedNamesApartAndDropsGroupsNoLongerConfigured()
+        {
+            TestDatabase.Reset();
+            for (int run = 0; run < 2; run++)
+            {
+                SettingsManager.GetInstance().AddNewAndDeleteNonExistentApplicationSettings(Classes(typeof(FirstLayoutSettings), typeof(SecondLayoutSettings)));
+                SettingsManager.GetInstance().AddNewAndDeleteNonExistentUserSettings(Classes(typeof(FirstViewSettings), typeof(SecondViewSettings)));
+            }
+            Assert.Equal(new long[] { 2, 2, 2, 2 }, Counts());
+        }
+
+        [Fact]
         public void SettingsAreReadFromTheStoredValues()
         {
             TestDatabase.Reset();
@@ -56,6 +99,15 @@ namespace SyvaRex.Tests
             TestDatabase.NewSession();
             NcServerApplication.Settings = null;
             Assert.Equal(640, NcServerApplication.Settings.SearchFilterSettings.PanelWidth);
+
+            TestDatabase.Context.CurrentSession.CreateSQLQuery("update ApplicationSettings set SettingValue = null").ExecuteUpdate();
+            TestDatabase.NewSession();
+            NcServerApplication.Settings = null;
+            ApplicationSettings unset = NcServerApplication.Settings;
+            Assert.True(unset.Security.CheckPermissions && unset.Security.LockingEnabled && unset.GenericTableFormSettings.ShowIconsOnTabs);
+            Assert.Equal(new[] { 60, 25, 500 }, new[] { unset.Security.LockTimeoutMinutes, unset.SearchFilterSettings.LabelLength, unset.SearchFilterSettings.PanelWidth });
+            Assert.Equal(180f, unset.SearchFilterSettings.LabelColumnWidth);
+            Assert.False(TypeDescriptor.GetProperties(unset.SearchFilterSettings)["LabelColumnWidth"].ShouldSerializeValue(unset.SearchFilterSettings));
         }
 
         [Fact]
@@ -90,6 +142,14 @@ namespace SyvaRex.Tests
         private static string Value(string sql)
         {
             return (string)TestDatabase.Context.CurrentSession.CreateSQLQuery(sql).UniqueResult();
+        }
+
+        private static Hashtable Classes(params Type[] types)
+        {
+            Hashtable classes = new Hashtable();
+            foreach (Type type in types)
+                classes.Add(ReflectionManager.GetInstance().CreateClassPlusAssemblyName(type), "");
+            return classes;
         }
 
         private static long[] Counts()

@@ -42,12 +42,13 @@ namespace SyvaRex.Tests
     }
 
     /// <summary>
-    /// A processor that locks one news item.
+    /// A processor that locks one news item; its category type is registered without an instance.
     /// </summary>
     public class EditNewsItem : ALockableSecure
     {
         public EditNewsItem(object idNewsItem)
         {
+            AddLockData(typeof(NewsCategoriesEntity), null);
             AddLockData(typeof(NewsItemsEntity), idNewsItem);
         }
 
@@ -171,8 +172,8 @@ namespace SyvaRex.Tests
         public void PessimisticLocksBlockOtherUsersUntilReleasedOrTimedOut()
         {
             TestDatabase.Reset();
-            TestDatabase.Context.CurrentSession.CreateSQLQuery("update SystemObjects set LockType = :lockType where Name = :name")
-                .SetParameter("lockType", (int)SecurityEnums.SystemLockTypes.Pessimistic).SetParameter("name", NewsItemsName).ExecuteUpdate();
+            TestDatabase.Context.CurrentSession.CreateSQLQuery("update SystemObjects set LockType = :lockType where Name like '%, NewsWeb.Server.Data.News'")
+                .SetParameter("lockType", (int)SecurityEnums.SystemLockTypes.Pessimistic).ExecuteUpdate();
             NewsItemsEntity item = News.Item(News.Category("SPORT", "Sport"), "Cup final");
             News.User("first", "secret", "First");
             News.User("second", "secret", "Second");
@@ -266,6 +267,11 @@ namespace SyvaRex.Tests
             UserSettings own = (UserSettings)settingsDao.GetUserSettings(typeof(UserSettings), user.Id);
             Assert.Equal("sr", own.DefaultLanguage);
             Assert.Equal(1000, own.DefaultMaxNumberOfRecordsToShowInGrid);
+
+            TestDatabase.Context.CurrentSession.CreateSQLQuery("update UserSettings set DefaultValue = null").ExecuteUpdate();
+            TestDatabase.Context.CurrentSession.Clear();
+            UserSettings unset = (UserSettings)settingsDao.GetUserSettings(typeof(UserSettings), user.Id);
+            Assert.Equal(1000, unset.DefaultMaxNumberOfRecordsToShowInGrid);
         }
     }
 }

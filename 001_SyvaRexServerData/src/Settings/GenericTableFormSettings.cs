@@ -6,14 +6,13 @@ using SyvaRex.Server.Data.Core.Settings;
 namespace SyvaRex.Server.Data.Settings
 {
     /// <summary>
-    /// Settings for generic table forms. ShowIconsOnTabs starts false despite its
-    /// [DefaultValue(true)].
+    /// Settings for generic table forms. ShowIconsOnTabs starts at its [DefaultValue(true)].
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class GenericTableFormSettings : BaseApplicationSettings
     {
-        private bool _ShowIconsOnTabs;
+        private bool _ShowIconsOnTabs = true;
         /// <summary>
         /// Defines whether the table's icon is shown within the tab caption
         /// </summary>

@@ -13,11 +13,7 @@ namespace SyvaRex.Server.Data.Settings
 	[Serializable]
 	public class SearchFilterSettings : BaseApplicationSettings
 	{
-		/// <summary>
-		/// DefaultValue does not initialise these fields, so they start at 0 until set or loaded
-		/// from settings.
-		/// </summary>
-		private int _LabelLength;
+		private int _LabelLength = 25;
 
 		/// <summary>
 		/// Returns / Sets the maximum number of letters that are shown in a Search Filter's label. (Default 25)
@@ -30,7 +26,7 @@ namespace SyvaRex.Server.Data.Settings
 			set { _LabelLength = value; }
 		}
 
-		private int _PanelWidth;
+		private int _PanelWidth = 500;
 
 		/// <summary>
 		/// Returns / Sets the initial width of the expanded Search Filter panel. (Default 500)
@@ -43,12 +39,12 @@ namespace SyvaRex.Server.Data.Settings
 			set { _PanelWidth = value; }
 		}
 
-		private float _LabelColumnWidth;
+		private float _LabelColumnWidth = 180;
 
 		/// <summary>
 		/// Returns / Sets the initial width of the Labels' column in the Search Filter panel. (Default 180)
 		/// </summary>
-		[DefaultValue(180)]
+		[DefaultValue(180f)]
 		[Description("Initial width of labels' column in the Search Filter panel.")]
 		public float LabelColumnWidth
 		{

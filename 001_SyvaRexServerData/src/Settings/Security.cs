@@ -6,8 +6,7 @@ using SyvaRex.Server.Data.Core.Settings;
 namespace SyvaRex.Server.Data.Settings
 {
     /// <summary>
-    /// Server-wide security switches. [DefaultValue] does not initialise the fields, so every bool
-    /// starts false and LockTimeoutMinutes starts at 0.
+    /// Server-wide security switches. The fields start at the values their [DefaultValue] declares.
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -25,7 +24,7 @@ namespace SyvaRex.Server.Data.Settings
             set { _InheritsCreate = value; }
         }
 
-        private bool _CheckPermissions;
+        private bool _CheckPermissions = true;
         /// <summary>
         /// Defines whether the server will check permissions
         /// </summary>
@@ -37,7 +36,7 @@ namespace SyvaRex.Server.Data.Settings
             set { _CheckPermissions = value; }
         }
 
-        private bool _LockingEnabled;
+        private bool _LockingEnabled = true;
         /// <summary>
         /// Defines whether the server will lock objects
         /// </summary>
@@ -52,7 +51,7 @@ namespace SyvaRex.Server.Data.Settings
         /// <summary>
         /// LockManager treats 0 as locking switched off, whatever LockingEnabled says.
         /// </summary>
-        private int _LockTimeoutMinutes;
+        private int _LockTimeoutMinutes = 60;
         /// <summary>
         /// Defines lock timeout in minutes.
         /// </summary>

@@ -6,8 +6,7 @@ using SyvaRex.Server.Data.Core.Settings;
 namespace SyvaRex.Server.Data.Settings
 {
     /// <summary>
-    /// [DefaultValue] only describes the default to designers and serializers. The fields
-    /// themselves start at false, 0 or null.
+    /// The fields start at the values their [DefaultValue] declares.
     /// </summary>
     [Serializable]
     public class UserSettings : BaseUserSettings
@@ -48,10 +47,7 @@ namespace SyvaRex.Server.Data.Settings
             }
         }
 
-        /// <summary>
-        /// The attribute says 1000, but a new instance holds 0 until a value is assigned.
-        /// </summary>
-        private int _DefaultMaxNumberOfRecordsToShowInGrid;
+        private int _DefaultMaxNumberOfRecordsToShowInGrid = 1000;
         [Description("Defines the maximum number of records which will be displayed in grid forms. If the actual number of records exceedes this number only specified number of record will be shown.")]
         [DefaultValue(1000)]
         public int DefaultMaxNumberOfRecordsToShowInGrid
@@ -85,10 +81,9 @@ namespace SyvaRex.Server.Data.Settings
         }
 
         /// <summary>
-        /// Must be a two-letter ISO language code with matching Localization resx files. It is null
-        /// until assigned.
+        /// Must be a two-letter ISO language code with matching Localization resx files.
         /// </summary>
-        private string _DefaultLanguage;
+        private string _DefaultLanguage = "en";
         /// <summary>
         /// Defines the default language of the application.
         /// </summary>

@@ -149,8 +149,8 @@ namespace SyvaRex.Server.Data.Core.Components
 			DateInterval dateInterval = (DateInterval)o;
 
 			// Intervals are ordered by FromDate, and ToDate decides only when the from dates are
-			// equal.
-			return (FromDate.Equals(dateInterval.FromDate)) ? ToDate.Value.CompareTo(dateInterval.ToDate) : FromDate.Value.CompareTo(dateInterval.FromDate);
+			// equal. An open (null) end orders before any date.
+			return (FromDate.Equals(dateInterval.FromDate)) ? Nullable.Compare(ToDate, dateInterval.ToDate) : Nullable.Compare(FromDate, dateInterval.FromDate);
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace SyvaRex.Server.Data.Core.Entity {
 				return true;
 
 			var dto = obj as GenericBaseEntity;
-			if (dto == null) {
+			if (dto == null || dto.GetType() != GetType()) {
 				return false;
 			}
 			// Ids are compared as strings, so an int Id 5 and a string Id "5" count as equal.

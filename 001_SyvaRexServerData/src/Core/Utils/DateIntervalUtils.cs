@@ -65,10 +65,9 @@ namespace SyvaRex.Server.Data.Core.Utils
             }
             else
             {
-                // By this point IsMonthInterval and IsYearInterval have already cut ToDate to
-                // whole seconds. The length added is therefore ToDate (without milliseconds) minus
-                // FromDate.
-                toDateTicks = actualToDateTicks + ((DateTime)dateInterval.ToDate).Ticks - ((DateTime)dateInterval.FromDate).Ticks;
+                // IsMonthInterval and IsYearInterval have already cut the interval's ToDate to
+                // whole seconds, so the length added is the ToDate read above minus FromDate.
+                toDateTicks = actualToDateTicks + toDate.Ticks - ((DateTime)dateInterval.FromDate).Ticks;
             }
 
             // The caller's dateInterval is not returned, but its ToDate may already have been
@@ -122,6 +121,8 @@ namespace SyvaRex.Server.Data.Core.Utils
         {
             long actualFromDateTicks;
             long actualToDateTicks;
+            // Read before the period checks cut ToDate to whole seconds.
+            long givenToDateTicks = ((DateTime)dateInterval.ToDate).Ticks;
 
             if (IsMonthInterval(dateInterval))
             {
@@ -183,10 +184,9 @@ namespace SyvaRex.Server.Data.Core.Utils
                     actualToDateTicks = orgToDate.Ticks;
                 }
 
-                // The length comes from ToDate after the period checks, which have already cut its
-                // milliseconds.
+                // The length comes from ToDate as given, with its milliseconds.
                 actualFromDateTicks = actualToDateTicks
-                    - (((DateTime)dateInterval.ToDate).Ticks - ((DateTime)dateInterval.FromDate).Ticks);
+                    - (givenToDateTicks - ((DateTime)dateInterval.FromDate).Ticks);
             }
 
             return new DateInterval(new DateTime(actualFromDateTicks),

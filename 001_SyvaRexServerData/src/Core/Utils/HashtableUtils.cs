@@ -110,7 +110,7 @@ namespace SyvaRex.Server.Data.Core.Utils
                 {
                     object current = enums.Current;
                     object key= prop.GetValue(current, null);
-                    hashtable.Add((string)key, current);
+                    hashtable.Add(Convert.ToString(key), current);
                 }
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using SyvaRex.Server.Data.Core.Components;
 
 namespace SyvaRex.Server.Data.Core.Utils
@@ -86,9 +87,8 @@ namespace SyvaRex.Server.Data.Core.Utils
 
 		public static bool IsDifferent(byte[] array1, byte[] array2)
 		{
-			// Object.Equals compares the arrays by reference, so two distinct arrays with the same
-			// bytes count as different.
-			return !Object.Equals(array1, array2);
+			// The arrays are compared byte by byte; two nulls are equal.
+			return !StructuralComparisons.StructuralEqualityComparer.Equals(array1, array2);
 		}
 	}
 }

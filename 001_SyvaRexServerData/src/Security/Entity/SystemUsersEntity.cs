@@ -88,10 +88,7 @@ namespace SyvaRex.Server.Data.Security.Entity
 			get { return _SystemUsersInRolesSet; }
 		}
 
-		/// <summary>
-		/// Not virtual, unlike the other members, so a proxy cannot lazy-load this set.
-		/// </summary>
-		public ISet UserSettingValuesSet {
+		public virtual ISet UserSettingValuesSet {
 			get { return _UserSettingValuesSet; }
 		}
 

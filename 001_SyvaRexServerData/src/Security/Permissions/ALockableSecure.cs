@@ -41,7 +41,8 @@ namespace SyvaRex.Server.Data.Security.Permissions
         {
             foreach (LockDTO lockDto in GetLockData())
             {
-                LockManager.GetInstance.LockObject(lockDto.SystemObjectName, lockDto.IdObjectInstance);
+                if (lockDto.IdObjectInstance != null)
+                    LockManager.GetInstance.LockObject(lockDto.SystemObjectName, lockDto.IdObjectInstance);
             }
         }
 
@@ -59,14 +60,14 @@ namespace SyvaRex.Server.Data.Security.Permissions
         }
 
         /// <summary>
-        /// Unlike CheckLocks, a null instance id is not skipped here: calling Equals on it throws a
-        /// NullReferenceException. Entries whose id is an empty string are skipped.
+        /// As in CheckLocks, entries with a null instance id are skipped, and so are those whose id
+        /// is an empty string.
         /// </summary>
         public void ReleaseLocks()
         {
             foreach (LockDTO lockDto in GetLockData())
             {
-                if (!lockDto.IdObjectInstance.Equals(string.Empty))
+                if (lockDto.IdObjectInstance != null && !lockDto.IdObjectInstance.Equals(string.Empty))
                     LockManager.GetInstance.ReleaseLocks(lockDto.SystemObjectName, lockDto.IdObjectInstance, lockDto.AllUsers);
             }
         }

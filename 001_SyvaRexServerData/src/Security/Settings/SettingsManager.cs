@@ -186,8 +186,8 @@ namespace SyvaRex.Server.Data.Security.Settings {
 			DeleteNonExistentApplicationSettingGroupsFromDatabase(databaseApplicationSettingGroups, currentApplicationSettings, session);
 			AddNewApplicationSettingGroupsToDatabase(databaseApplicationSettingGroups, currentApplicationSettings, session);
 			// Settings are reloaded only after the group changes so the add step sees the current
-			// rows.
-			DictionaryMap<string, object> databaseApplicationSettings = HashtableUtils.GetDictionaryMap(AXServerFactory.GetInstance().CreateEntityDao().LoadEntityList(typeof(ApplicationSettingsEntity)), "Name");
+			// rows. They are keyed by Id, because a setting name can repeat across groups.
+			DictionaryMap<string, object> databaseApplicationSettings = HashtableUtils.GetDictionaryMap(AXServerFactory.GetInstance().CreateEntityDao().LoadEntityList(typeof(ApplicationSettingsEntity)), "Id");
 			DeleteNonExistentApplicationSettingFromDatabase(databaseApplicationSettings, currentApplicationSettings, session);
 			AddNewApplicationSettingToDatabase(databaseApplicationSettings, currentApplicationSettings, session);
 			// Single flush commits all queued deletes and saves together.
@@ -265,10 +265,9 @@ namespace SyvaRex.Server.Data.Security.Settings {
 				}
 				else 
 				{
-                    // Assumes the resolved type is present in the current map; a resolvable type
-                    // that is not configured returns null here and the next line would throw.
+                    // A resolvable type that is no longer configured has no map: its settings go too.
                     DictionaryMap<string, string> applicationSettingDictionary = currentApplicationSettings[appSettingGroupType];
-					if (string.IsNullOrEmpty(applicationSettingDictionary[databaseApplicationSetting_IN.Name])) 
+					if (applicationSettingDictionary == null || string.IsNullOrEmpty(applicationSettingDictionary[databaseApplicationSetting_IN.Name])) 
 					{
 						databaseApplicationSetting_IN.ApplicationSettingGroup.ApplicationSettingsSet.Remove(databaseApplicationSetting_IN);
 						session.Delete(databaseApplicationSetting_IN);
@@ -370,8 +369,9 @@ namespace SyvaRex.Server.Data.Security.Settings {
 			DictionaryMap<string, object> databaseUserSettingGroups = HashtableUtils.GetDictionaryMap(AXServerFactory.GetInstance().CreateEntityDao().LoadEntityList(typeof(UserSettingGroupsEntity)), "Name");
 			DeleteNonExistentUserSettingGroupsFromDatabase(databaseUserSettingGroups, currentUserSettings, session);
 			AddNewUserSettingGroupsToDatabase(databaseUserSettingGroups, currentUserSettings, session);
-			// Reloaded after the group changes so the add step sees the current state.
-			DictionaryMap<string, object> databaseUserSettings = HashtableUtils.GetDictionaryMap(AXServerFactory.GetInstance().CreateEntityDao().LoadEntityList(typeof(UserSettingsEntity)), "Name");
+			// Reloaded after the group changes so the add step sees the current state; keyed by Id,
+			// because a setting name can repeat across groups.
+			DictionaryMap<string, object> databaseUserSettings = HashtableUtils.GetDictionaryMap(AXServerFactory.GetInstance().CreateEntityDao().LoadEntityList(typeof(UserSettingsEntity)), "Id");
 			DeleteNonExistentUserSettingFromDatabase(databaseUserSettings, currentUserSettings, session);
 			AddNewUserSettingToDatabase(databaseUserSettings, currentUserSettings, session);
 			session.Flush();
@@ -447,10 +447,9 @@ namespace SyvaRex.Server.Data.Security.Settings {
 				}
 				else 
 				{
-					// Throws if the resolved type is not in the configured map, because the
-					// indexer result is used without a null check.
+					// A resolvable type that is no longer configured has no map: its settings go too.
 					DictionaryMap<string, string> userSettingDictionary = currentUserSettings[userSettingGroupType];
-					if (string.IsNullOrEmpty(userSettingDictionary[databaseUserSetting_IN.Name])) 
+					if (userSettingDictionary == null || string.IsNullOrEmpty(userSettingDictionary[databaseUserSetting_IN.Name])) 
 					{
 						databaseUserSetting_IN.UserSettingGroup.UserSettingsSet.Remove(databaseUserSetting_IN);
 						session.Delete(databaseUserSetting_IN);
