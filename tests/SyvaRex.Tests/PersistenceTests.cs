@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
-using System.Linq;
 using NewsWeb.Server.Data.News.Entity;
 using SyvaRex.NET.Common.Core.Reflection;
 using SyvaRex.Server.Data;
@@ -154,8 +153,7 @@ namespace SyvaRex.Tests
 
         private static long[] Counts()
         {
-            return new[] { "ApplicationSettingGroups", "ApplicationSettings", "UserSettingGroups", "UserSettings" }
-                .Select(table => TestDatabase.Count("select count(*) from " + table)).ToArray();
+            return TestDatabase.Counts("ApplicationSettingGroups", "ApplicationSettings", "UserSettingGroups", "UserSettings");
         }
     }
 }

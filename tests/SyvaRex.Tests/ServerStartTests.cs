@@ -50,8 +50,7 @@ namespace SyvaRex.Tests
         private static long[] Stored()
         {
             TestDatabase.NewSession();
-            return new[] { TestDatabase.Count("select count(*) from SystemObjects"), TestDatabase.Count("select count(*) from ApplicationSettings"),
-                TestDatabase.Count("select count(*) from UserSettings") };
+            return TestDatabase.Counts("SystemObjects", "ApplicationSettings", "UserSettings");
         }
 
         [Fact]

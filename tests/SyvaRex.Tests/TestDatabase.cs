@@ -1,3 +1,4 @@
+using System.Linq;
 using SyvaRex.Server.Data;
 using SyvaRex.Server.Data.Core.Request;
 using SyvaRex.Server.Data.Security.Permissions;
@@ -46,6 +47,11 @@ namespace SyvaRex.Tests
         public static long Count(string sql)
         {
             return System.Convert.ToInt64(Context.CurrentSession.CreateSQLQuery(sql).UniqueResult());
+        }
+
+        public static long[] Counts(params string[] tables)
+        {
+            return tables.Select(table => Count("select count(*) from " + table)).ToArray();
         }
     }
 }

@@ -30,14 +30,14 @@ namespace SyvaRex.Server.Data.Security.Enum
         }
 
         /// <summary>
-        /// Operation codes of the permission checks, as ints.
+        /// Operation codes of the permission checks: the SystemOperations values as ints.
         /// </summary>
         public class OperationTypes
         {
-            public const int READ = 0;
-            public const int WRITE = 1;
-            public const int CREATE = 2;
-            public const int DELETE = 3;
+            public const int READ = (int)SystemOperations.Read;
+            public const int WRITE = (int)SystemOperations.Write;
+            public const int CREATE = (int)SystemOperations.Create;
+            public const int DELETE = (int)SystemOperations.Delete;
         }
 
         public enum SystemObjectTypes
