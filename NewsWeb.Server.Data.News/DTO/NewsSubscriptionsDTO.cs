@@ -38,11 +38,7 @@ namespace NewsWeb.Server.Data.News.DTO
         /// </summary>
         public NewsSubscriptionsDTO(System.Int32 id, string newsCategoryName, string systemUserLastName)
         {
-            // The two fields are assigned twice with the same values; the second pair has no
-            // further effect.
             this.Id = id;
-            _NewsCategoryName = newsCategoryName;
-            _SystemUserLastName = systemUserLastName;
             _NewsCategoryName = newsCategoryName;
             _SystemUserLastName = systemUserLastName;
         }

@@ -61,13 +61,11 @@ namespace SyvaRex.Server.Data.Core.Components
         /// </summary>
         public override int GetHashCode()
         {
-            int result;
-            result = 0;
-            result = result = 29 * result + _Key1.GetHashCode();
-            result = result = 29 * result + _Key2.GetHashCode();
-            result = result = 29 * result + _Key3.GetHashCode();
-            result = result = 29 * result + _Key4.GetHashCode();
-
+            int result = 0;
+            result = 29 * result + _Key1.GetHashCode();
+            result = 29 * result + _Key2.GetHashCode();
+            result = 29 * result + _Key3.GetHashCode();
+            result = 29 * result + _Key4.GetHashCode();
 
             return result;
         }

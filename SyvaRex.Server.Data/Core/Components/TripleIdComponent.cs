@@ -43,11 +43,10 @@ namespace SyvaRex.Server.Data.Core.Components
         /// </summary>
         public override int GetHashCode()
         {
-            int result;
-            result = 0;
-            result = result = 29 * result + this._Key1.GetHashCode();
-            result = result = 29 * result + this._Key2.GetHashCode();
-            result = result = 29 * result + this._Key3.GetHashCode();
+            int result = 0;
+            result = 29 * result + this._Key1.GetHashCode();
+            result = 29 * result + this._Key2.GetHashCode();
+            result = 29 * result + this._Key3.GetHashCode();
             return result;
         }
 

@@ -47,22 +47,20 @@ namespace SyvaRex.Server.Data.Core.Entity {
 			if (ReferenceEquals(this, obj)) // Si las referencias en memoria son iguales devuelve true.
 				return true;
 
-			var dto = obj as GenericBaseEntity;
-			if (dto == null || dto.GetType() != GetType()) {
+			var entity = obj as GenericBaseEntity;
+			if (entity == null || entity.GetType() != GetType()) {
 				return false;
 			}
 			// Ids are compared as strings, so an int Id 5 and a string Id "5" count as equal.
-			var objectComparing = dto.Id != null ? dto.Id.ToString() : dto.ComparingGuid;
-			var founded = _Id != null ? _Id.ToString() : _ComparingGuid;
-			var equals = objectComparing.Equals(founded);
-			return equals;
+			var objectComparing = entity.Id != null ? entity.Id.ToString() : entity.ComparingGuid;
+			var thisComparing = _Id != null ? _Id.ToString() : _ComparingGuid;
+			return objectComparing.Equals(thisComparing);
 		}
 
 		public override int GetHashCode() {
 			// The hash changes when an unsaved entity gets its Id, so it must not sit in a hashed
 			// set across the save.
-			int hash = _Id != null ? _Id.GetHashCode() : _ComparingGuid.GetHashCode();
-			return hash;
+			return _Id != null ? _Id.GetHashCode() : _ComparingGuid.GetHashCode();
 		}
 	}
 }

@@ -24,13 +24,12 @@ namespace SyvaRex.Server.Data.Core.Utils
             DateTime actualToDate = new DateTime(toDate.Year, toDate.Month, toDate.Day, toDate.Hour,
                 toDate.Minute, toDate.Second, 0);
 
-            actualToDateTicks = 0;
             if (actualToDate.Millisecond == 999)
-                actualToDateTicks = (new DateTime(actualToDate.AddMilliseconds(1).Ticks)).Ticks;
+                actualToDateTicks = actualToDate.AddMilliseconds(1).Ticks;
             else
-                actualToDateTicks = (new DateTime(actualToDate.AddMilliseconds(1000).Ticks)).Ticks;
+                actualToDateTicks = actualToDate.AddMilliseconds(1000).Ticks;
 
-            long toDateTicks = 0;
+            long toDateTicks;
             // This check has a side effect: IsMonthInterval rewrites dateInterval.ToDate with its
             // milliseconds cut off.
             if (IsMonthInterval(dateInterval))
@@ -107,8 +106,7 @@ namespace SyvaRex.Server.Data.Core.Utils
 
             dateInterval.ToDate = new DateTime(toDate.Year, toDate.Month, toDate.Day, toDate.Hour, toDate.Minute, toDate.Second, 0);
 
-            bool result = testToDate.Equals(dateInterval.ToDate);
-            return result;
+            return testToDate.Equals(dateInterval.ToDate);
         }
 
 

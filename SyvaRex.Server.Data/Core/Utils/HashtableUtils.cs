@@ -231,7 +231,7 @@ namespace SyvaRex.Server.Data.Core.Utils
                     {
                         list = new ArrayList();
                         list.Add(enums.Current);
-                        hashtable.Add((object)key, list);
+                        hashtable.Add(key, list);
                     }
                     else
                     {

@@ -122,7 +122,7 @@ namespace SyvaRex.Server.Data.Security.Settings {
 						} else if (propertyInfo.PropertyType.Equals(typeof(UInt16))) {
 							// UInt16 type
 							propertyInfo.SetValue(classInstance, UInt16.Parse(settingValue), null);
-						} else if (propertyInfo.PropertyType.Equals(typeof(Int32)) || propertyInfo.PropertyType.Equals(typeof(int))) {
+						} else if (propertyInfo.PropertyType.Equals(typeof(Int32))) {
 							// Int32 type
 							propertyInfo.SetValue(classInstance, Int32.Parse(settingValue), null);
 						} else if (propertyInfo.PropertyType.Equals(typeof(UInt32))) {
