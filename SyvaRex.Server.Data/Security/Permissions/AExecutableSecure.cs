@@ -1,4 +1,5 @@
 using SyvaRex.Server.Data.Core.Entity;
+using SyvaRex.Server.Data.Security.Enum;
 
 namespace SyvaRex.Server.Data.Security.Permissions
 {
@@ -15,13 +16,9 @@ namespace SyvaRex.Server.Data.Security.Permissions
         {
             AddExecutePermissionToCheck(this);
         }
-        /// <summary>
-        /// The value 4 passed to CreateCheckPermission is the operation type used for execute
-        /// checks.
-        /// </summary>
         protected void AddExecutePermissionToCheck(IExecutableObject executableObject)
         {
-            PermissionDataList.Add(CreateCheckPermission(executableObject.GetType(), 4));
+            PermissionDataList.Add(CreateCheckPermission(executableObject.GetType(), (int)SecurityEnums.SystemOperations.Execute));
         }
         #endregion Constructors and Destructors
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using SyvaRex.NET.Common.Attributes;
 using SyvaRex.Server.Data.Core.Request;
+using SyvaRex.Server.Data.Security.Enum;
 using SyvaRex.Server.Data.SystemData.DTO;
 
 namespace SyvaRex.Server.Data.Security.Permissions {
@@ -12,30 +13,27 @@ namespace SyvaRex.Server.Data.Security.Permissions {
 	public abstract class ASecure : IServiceProcessor {
 
 		private IList _CheckPermissionDataList = new ArrayList();
-		/// <summary>
-		/// Operation codes used here are 0 read, 1 write, 2 create, 3 delete.
-		/// </summary>
 		protected void AddReadPermissionToCheck(Type type) {
-			PermissionDataList.Add(CreateCheckPermission(type, 0));
+			PermissionDataList.Add(CreateCheckPermission(type, SecurityEnums.OperationTypes.READ));
 		}
 
 		protected void AddWritePermissionToCheck(Type type) {
-			PermissionDataList.Add(CreateCheckPermission(type, 1));
+			PermissionDataList.Add(CreateCheckPermission(type, SecurityEnums.OperationTypes.WRITE));
 		}
 
 		protected void AddCreatePermissionToCheck(Type type) {
-			PermissionDataList.Add(CreateCheckPermission(type, 2));
+			PermissionDataList.Add(CreateCheckPermission(type, SecurityEnums.OperationTypes.CREATE));
 		}
 
 		protected void AddDeletePermissionToCheck(Type type) {
-			PermissionDataList.Add(CreateCheckPermission(type, 3));
+			PermissionDataList.Add(CreateCheckPermission(type, SecurityEnums.OperationTypes.DELETE));
 		}
 
 		protected void AddCorrespondingEntityReadPermissionToCheck(Type type) {
             // Throws a NullReferenceException if the type has no RootEntityTypeAttribute; the
             // check is made against the root entity type it names.
-            Type DTOTypeValue = (Type)((RootEntityTypeAttribute)Attribute.GetCustomAttribute(type, typeof(RootEntityTypeAttribute))).Value;
-			PermissionDataList.Add(CreateCheckPermission(DTOTypeValue, 0));
+            Type rootEntityType = ((RootEntityTypeAttribute)Attribute.GetCustomAttribute(type, typeof(RootEntityTypeAttribute))).Value;
+			PermissionDataList.Add(CreateCheckPermission(rootEntityType, SecurityEnums.OperationTypes.READ));
 		}
         
 		protected static CheckPermissionDTO CreateCheckPermission(Type type, int operationType) {

@@ -9,6 +9,7 @@ using SyvaRex.NET.Common.Core.ValueObjects;
 using SyvaRex.Server.Data.Core.Entity;
 using SyvaRex.Server.Data.Core.Utils;
 using SyvaRex.Server.Data.Security.Entity;
+using SyvaRex.Server.Data.Security.Enum;
 using NHibernate;
 using NHibernate.Criterion;
 
@@ -74,7 +75,7 @@ namespace SyvaRex.Server.Data.Security.Permissions
         {
 
 
-            TypeFilter filter = new TypeFilter(ReflectionManager.GetInstance().SimpleTypeFilter);
+            TypeFilter filter = ReflectionManager.GetInstance().SimpleTypeFilter;
 
             
 
@@ -160,7 +161,7 @@ namespace SyvaRex.Server.Data.Security.Permissions
 
         /// <summary>
         /// Inserts a row for each current type whose name and type pair is not found in the
-        /// database. New rows always start with LockType 0, and Description is the short type name.
+        /// database. New rows always start with LockType None, and Description is the short type name.
         /// </summary>
         private static void AddNewSystemObjectsToDatabase(IEnumerable<KeyValuePair<Pair<string,int>, Type>> currentSystemObjects, DictionaryMap<Pair<string, int>, object> databaseSystemObjects, ISession session)
         {
@@ -173,7 +174,7 @@ namespace SyvaRex.Server.Data.Security.Permissions
                 {
                     //If is null it means that it doesn't exists in the database
                     systemObjectsEntity = new SystemObjectsEntity();
-                    systemObjectsEntity.LockType = 0;
+                    systemObjectsEntity.LockType = (int)SecurityEnums.SystemLockTypes.None;
                     systemObjectsEntity.Name = key.First;
                     systemObjectsEntity.Description = pair.Value.Name;
                     // The stored type is taken from the type itself through SystemObjectsHelper,
@@ -194,18 +195,18 @@ namespace SyvaRex.Server.Data.Security.Permissions
         /// </summary>
         private static void AddNewSystemObjectsToDatabase(IEnumerable currentSystemObjectsNames, IDictionary databaseSystemObjects, int systemObjectType, ISession session)
         {
-            IEnumerator currentSystemObjectsNamesEnumarator = currentSystemObjectsNames.GetEnumerator();
+            IEnumerator currentSystemObjectsNamesEnumerator = currentSystemObjectsNames.GetEnumerator();
 
-            while (currentSystemObjectsNamesEnumarator.MoveNext())
+            while (currentSystemObjectsNamesEnumerator.MoveNext())
             {
-                string currentSystemObjectName = currentSystemObjectsNamesEnumarator.Current.ToString();
+                string currentSystemObjectName = currentSystemObjectsNamesEnumerator.Current.ToString();
                 SystemObjectsEntity systemObjectsEntity = (SystemObjectsEntity)databaseSystemObjects[currentSystemObjectName];
 
                 if (systemObjectsEntity == null)
                 {
                     //If is null it means that it doesn't exists in the database
                     systemObjectsEntity = new SystemObjectsEntity();
-                    systemObjectsEntity.LockType = 0;
+                    systemObjectsEntity.LockType = (int)SecurityEnums.SystemLockTypes.None;
                     systemObjectsEntity.Name = currentSystemObjectName;
                     // Description is the simple class name. For "A.B.Foo, Asm", the part before
                     // the comma is "A.B.Foo" and the text after its last dot is "Foo". A name with
@@ -233,8 +234,6 @@ namespace SyvaRex.Server.Data.Security.Permissions
         /// <param name="session">The session used to query sql</param>
         private static void DeleteNonExistentSystemObjectsFromDatabase(IEnumerable<KeyValuePair<Pair<string, int>, object>> databaseSystemObjects, DictionaryMap<Pair<string, int>, Type> currentSystemObjects, ISession session)
         {
-            // Rows of type 2 or 3, which the existing comment calls cascade and enum objects, are
-            // never deleted even when no current type matches them.
             foreach(KeyValuePair<Pair<string, int>, object> pair in databaseSystemObjects)
             {
                 Pair<string, int> pairKey = pair.Key;
