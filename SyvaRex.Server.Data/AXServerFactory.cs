@@ -32,7 +32,7 @@ namespace SyvaRex.Server.Data
         }
 
         /// <summary>
-        /// Register concrete factory (react based) instance.
+        /// Register concrete factory (reflection based) instance.
         /// </summary>
         public static void Register()
         {

@@ -16,9 +16,9 @@ namespace SyvaRex.Server.Data.Core.ClientSession
         {
         }
 
-        public ClientSessionContext(object mSessionId, SystemUsersEntity user)
+        public ClientSessionContext(object idClientSession, SystemUsersEntity user)
         {
-            this._IdClientSession = mSessionId;
+            this._IdClientSession = idClientSession;
             this._LoggedUser = user;
         }
 

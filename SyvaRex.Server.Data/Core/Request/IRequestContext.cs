@@ -9,7 +9,7 @@ namespace SyvaRex.Server.Data.Core.Request
 	public interface IRequestContext
 	{
 		/// <summary>
-		/// Returns / Sets the client session of the current sessio.n
+		/// Returns / Sets the client session of the current session.
 		/// </summary>
 		ClientSessionContext ClientSessionContext { get; set; }
 
